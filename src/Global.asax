@@ -1,0 +1,1 @@
+<%@ Application Inherits="Blackberry.WebApi.Marketup.WebApiApplication" Language="C#" %>

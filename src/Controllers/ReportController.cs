@@ -47,18 +47,16 @@ namespace Blackberry.WebApi.Marketup.Controllers
         /// </summary>
         private bool IsValidDateTime(string date1, string date2)
         {
-            bool flag = true;
             try
             {
                Convert.ToDateTime(date1);
                Convert.ToDateTime(date2);
+               return true;
             }
             catch
             {
-                flag = false;
+                return false;
             }
-
-            return flag;
         }
    }
 }
